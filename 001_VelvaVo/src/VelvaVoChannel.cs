@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Management;
 using System.Threading;
-using VelvaVoLib;
 
 namespace VelvaVo
 {

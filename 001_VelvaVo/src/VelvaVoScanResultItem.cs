@@ -1,0 +1,8 @@
+namespace VelvaVo
+{
+    public class VelvaVoScanResultItem
+    {
+        public string CommPortName = "";
+        public int GS_TypeNr;
+    }
+}

@@ -1,0 +1,52 @@
+#!/usr/bin/env bash
+# Builds the VelsaVik suite, runs its tests and starts its programs under Mono, the way Windows
+# would run them. Usage:
+#   ./velsavik.sh test                  build everything and run all tests
+#   ./velsavik.sh drabetix [-savelog]   the meter stand-in (type 4) and DrabeTix
+#   ./velsavik.sh valvora [meter]       ValvoRa, with the meter stand-in when "meter" is given
+#   ./velsavik.sh torlefen [process]    the download page stand-in and TorleFen
+#   ./velsavik.sh example               the meter stand-in and the VelvaVo library's example
+# A program opens on $DISPLAY, or under xvfb-run when there is none.
+set -e
+cd "$(dirname "$0")"
+root=$PWD
+export MONO_IOMAP=all
+
+build() {
+  gcc -shared -fPIC -O2 -o stubs/meter/libptyserial.so stubs/meter/ptyserial.c -ldl
+  dotnet build VelsaVik.slnx -nologo -v q
+}
+
+# mono with the pty helper of the meter stand-in, on the display
+run() {
+  local display=(); [ -n "$DISPLAY" ] || display=(xvfb-run -a)
+  "${display[@]}" env LD_PRELOAD="$root/stubs/meter/libptyserial.so" mono "$@"
+}
+
+# a stand-in in the background, ended when this script ends
+background() {
+  "$@" & trap "kill $! 2>/dev/null" EXIT
+  sleep 1
+}
+
+command=$1; shift || true
+case "$command" in
+  test)
+    build
+    cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* out/VelsaVik.Tests/
+    cd out/VelsaVik.Tests
+    set +e
+    run xunit.console.exe VelsaVik.Tests.dll -parallel none -noshadow | tee test.log
+    code=${PIPESTATUS[0]}
+    sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' test.log |
+      awk '{ printf "%d passed, %d failed\n", $1 - $2 - $3 - $4, $2 + $3 }'
+    exit $code ;;
+  drabetix) build; background stubs/meter/start-meter.sh 4; run out/DrabeTix/DrabeTix.exe "$@" ;;
+  valvora) build; [ "$1" = meter ] && background stubs/meter/start-meter.sh 4; run out/ValvoRa/ValvoRa.exe ;;
+  torlefen)
+    build
+    background python3 -m http.server --bind 127.0.0.1 8765 --directory stubs/downloadpage
+    run out/TorleFen/TorleFen.exe "$@" ;;
+  example) build; background stubs/meter/start-meter.sh 4; run out/VelvaVoExample/VelvaVoExample.exe ;;
+  *) sed -n '2,10p' "$0"; exit 2 ;;
+esac
