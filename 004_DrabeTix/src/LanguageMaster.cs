@@ -7,6 +7,12 @@ namespace DrabeTix
 
     public class clsLanguageMaster
     {
+        // group numbers of language.csv
+        public enum MasterKeys
+        {
+            CommonKey = 0,
+            VelsavikSettingsKey = 20
+        }
 
         public event LanguageMasterEventHandler LanguageChanged;
 
