@@ -12,12 +12,14 @@ namespace ValvoRa
             try
             {
                 XmlSerializer reader = new XmlSerializer(typeof(clsConfigDataGraph));
-                System.IO.FileStream fs = new System.IO.FileStream(sFileName, System.IO.FileMode.Open);
+                using (System.IO.FileStream fs = new System.IO.FileStream(sFileName, System.IO.FileMode.Open))
+                {
                 clsConfigDataGraph UC = (clsConfigDataGraph)reader.Deserialize(fs);
                 fs.Close();
                 UC.afterLoad();
 
                 return UC;
+                }
             }
             catch (Exception) //Because of deleted entrys from Data File leads to error
             {

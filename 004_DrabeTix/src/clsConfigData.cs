@@ -51,7 +51,8 @@ namespace DrabeTix
 			try
 			{
 				System.Xml.Serialization.XmlSerializer	ds = new System.Xml.Serialization.XmlSerializer(typeof(clsConfigData));
-				System.IO.FileStream				openFileStream = new System.IO.FileStream(sFileName, System.IO.FileMode.Open);
+				using (System.IO.FileStream			openFileStream = new System.IO.FileStream(sFileName, System.IO.FileMode.Open))
+				{
 				System.Xml.XmlReaderSettings		readerSettings = new System.Xml.XmlReaderSettings();
 				readerSettings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
 				readerSettings.XmlResolver = null;
@@ -60,6 +61,7 @@ namespace DrabeTix
                 myData.ConvertStrings2Colors();
 
 				return myData;
+				}
 			}
 			catch (Exception)
 			{

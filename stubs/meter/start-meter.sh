@@ -2,8 +2,12 @@
 # Starts the meter stand-in (stubs/meter/meter.py) on a pseudo-terminal linked as
 # /dev/serial/by-id/usb-VelsaVik_T<type>_<serial>-if00-port0, the way Linux names the meter's
 # USB serial adapter. Usage: start-meter.sh [type 1..4, default 4] [rate in uSv/h, default 0.15]
-# Runs until stopped; stopping it removes the link, as unplugging would.
+# Runs until stopped (SIGTERM or Ctrl+C). Stopping unplugs it: the by-id link goes at once, the
+# pty two seconds later, so that a program's next scan closes the port before the device is gone.
 type=${1:-4}; rate=${2:-0.15}
+link=/dev/serial/by-id/usb-VelsaVik_T${type}_00012${type}-if00-port0
 mkdir -p /dev/serial/by-id
-exec socat pty,raw,echo=0,link=/dev/serial/by-id/usb-VelsaVik_T${type}_00012${type}-if00-port0 \
-  EXEC:"python3 -u $(dirname "$0")/meter.py $rate"
+socat pty,raw,echo=0,link=$link EXEC:"python3 -u $(dirname "$0")/meter.py $rate" &
+pty=$!
+trap 'rm -f $link; sleep 2; kill $pty' TERM INT
+wait

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace VelsaVik.Tests
 {
@@ -45,9 +48,49 @@ namespace VelsaVik.Tests
             return true;
         }
 
+        // waits while the forms go on working
+        public static bool Pump(Func<bool> condition, int milliseconds)
+        {
+            return WaitFor(condition, milliseconds, Application.DoEvents);
+        }
+
+        // answers the modal windows that open from now on, one handler each in turn, as a user
+        // does; a handler runs from the message queue, so the window it opens is answered too
+        public static void Answer(params Action<Form>[] handlers)
+        {
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            int next = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
+                if (dialog == null) return;
+                seen.Add(dialog);
+                Action<Form> handler = handlers[next++];
+                if (next == handlers.Length) timer.Dispose();
+                dialog.BeginInvoke(handler, dialog);
+            };
+            timer.Start();
+        }
+
+        public static string MessageText(Form messageBox)
+        {
+            return Get<string>(messageBox, "msgbox_text");
+        }
+
+        // a click on a control that has no PerformClick, such as a label
+        public static void Click(Control control)
+        {
+            Call(control, "OnClick", EventArgs.Empty);
+        }
+
         public static T Get<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return (T)field.GetValue(target);
+            }
         }
 
         public static void Set(object target, string name, object value)
@@ -57,7 +100,14 @@ namespace VelsaVik.Tests
 
         public static object Call(object target, string name, params object[] args)
         {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            try
+            {
+                return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
         }
     }
 }
