@@ -6,7 +6,7 @@
 #   ./velsavik.sh valvora [meter]       ValvoRa, with the meter stand-in when "meter" is given
 #   ./velsavik.sh torlefen [process]    the download page stand-in and TorleFen
 #   ./velsavik.sh example               the meter stand-in and the VelvaVo library's example
-# A program opens on $DISPLAY, or under xvfb-run when there is none.
+# A program opens on $DISPLAY, or on Xvfb with openbox when there is none.
 set -e
 cd "$(dirname "$0")"
 root=$PWD
@@ -22,9 +22,10 @@ build() {
   done
 }
 
-# on the display, with the pty helper of the meter stand-in
+# on the display, with the pty helper of the meter stand-in; without a display, on Xvfb with a
+# window manager (openbox), which activates a new window as Windows does
 run() {
-  local display=(); [ -n "$DISPLAY" ] || display=(xvfb-run -a)
+  local display=(); [ -n "$DISPLAY" ] || display=(xvfb-run -a bash -c 'openbox & "$@"' display)
   "${display[@]}" env LD_PRELOAD="$root/stubs/meter/libptyserial.so" "$@"
 }
 
