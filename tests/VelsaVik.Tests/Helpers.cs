@@ -28,12 +28,12 @@ namespace VelsaVik.Tests
             return meter;
         }
 
-        // ends a stand-in with SIGTERM, so that it cleans up (the meter removes its link)
+        // ends a stand-in with SIGTERM, so that it cleans up (the meter removes its link); the
+        // forms go on working meanwhile
         public static void Stop(Process process)
         {
             Start("kill", process.Id.ToString()).WaitForExit();
-            process.WaitForExit(10000);
-            WaitFor(() => !Directory.Exists(ById) || Directory.GetFiles(ById).Length == 0, 5000);
+            Pump(() => process.HasExited, 10000);
         }
 
         public static bool WaitFor(Func<bool> condition, int milliseconds, Action pump = null)
@@ -55,16 +55,22 @@ namespace VelsaVik.Tests
         }
 
         // answers the modal windows that open from now on, one handler each in turn, as a user
-        // does; a handler runs from the message queue, so the window it opens is answered too
+        // does; a handler runs from the message queue, so the window it opens is answered too. A
+        // window is answered once it has stayed open for a tick, when its modal loop runs.
         public static void Answer(params Action<Form>[] handlers)
         {
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             int next = 0;
+            Form opening = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
-                if (dialog == null) return;
+                if (dialog == null || dialog != opening)
+                {
+                    opening = dialog;
+                    return;
+                }
                 seen.Add(dialog);
                 Action<Form> handler = handlers[next++];
                 if (next == handlers.Length) timer.Dispose();
