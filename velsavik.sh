@@ -49,7 +49,7 @@ case "$command" in
       awk '{ printf "%d passed, %d failed\n", $1 - $2 - $3 - $4, $2 + $3 }'
     exit $code ;;
   drabetix) build; background stubs/meter/start-meter.sh 4; run out/DrabeTix/DrabeTix out/DrabeTix/DrabeTix.exe "$@" ;;
-  valvora) build; [ "$1" = meter ] && background stubs/meter/start-meter.sh 4; run out/ValvoRa/ValvoRa out/ValvoRa/ValvoRa.exe ;;
+  valvora) build; if [ "$1" = meter ]; then background stubs/meter/start-meter.sh 4; fi; run out/ValvoRa/ValvoRa out/ValvoRa/ValvoRa.exe ;;
   torlefen)
     build
     background python3 -m http.server --bind 127.0.0.1 8765 --directory stubs/downloadpage

@@ -7,12 +7,18 @@
  *   timeout (infinite by default), so with nothing waiting it blocks until a byte comes, where
  *   Windows returns "" at once. A one-descriptor POLLIN poll with infinite timeout on a terminal
  *   that has 0 bytes waiting therefore returns ready at once; the read of 0 bytes then gives "".
+ * - tcsetattr: a pty ignores parity and character size (7E1), and glibc then reports EINVAL when
+ *   nothing else changed, as when a port is opened again with the same settings; a serial port
+ *   takes them, so on a pty slave (/dev/pts/N) that EINVAL becomes success.
  * Every other call is passed on unchanged. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <errno.h>
 #include <poll.h>
 #include <stdarg.h>
+#include <stdio.h>
+#include <string.h>
+#include <termios.h>
 #include <sys/ioctl.h>
 #include <unistd.h>
 
@@ -45,4 +51,17 @@ int poll(struct pollfd *fds, nfds_t nfds, int timeout)
         return 1;
     }
     return real_poll(fds, nfds, timeout);
+}
+
+int tcsetattr(int fd, int action, const struct termios *settings)
+{
+    static int (*real_tcsetattr)(int, int, const struct termios *);
+    if (!real_tcsetattr) real_tcsetattr = (int (*)(int, int, const struct termios *))dlsym(RTLD_NEXT, "tcsetattr");
+    int result = real_tcsetattr(fd, action, settings);
+    if (result == -1 && errno == EINVAL) {
+        char link[64], path[64] = "";
+        snprintf(link, sizeof link, "/proc/self/fd/%d", fd);
+        if (readlink(link, path, sizeof path - 1) > 0 && strncmp(path, "/dev/pts/", 9) == 0) return 0;
+    }
+    return result;
 }

@@ -9,5 +9,8 @@ link=/dev/serial/by-id/usb-VelsaVik_T${type}_00012${type}-if00-port0
 mkdir -p /dev/serial/by-id
 socat pty,raw,echo=0,link=$link EXEC:"python3 -u $(dirname "$0")/meter.py $rate" &
 pty=$!
+# a device outlives a program's closing of its port: hold the pty open here, else socat ends with it
+while [ ! -e $link ]; do sleep 0.1; done
+exec 3<>$link
 trap 'rm -f $link; sleep 2; kill $pty' TERM INT
 wait
