@@ -14,7 +14,7 @@ namespace VelsaVik.Tests
     public class TorleFenTests : IDisposable
     {
         private static readonly string Setup = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Velsavik", "Toolbox5", "ValvoRaSetup.msi");
-        private Process page = Helpers.Start("python3", "-m http.server --bind 127.0.0.1 8765 --directory stubs/downloadpage");
+        private Process page = Helpers.Start("/usr/bin/python3", "-m http.server --bind 127.0.0.1 8765 --directory stubs/downloadpage");
         private VelsavikDownloaderFrm form;
 
         public TorleFenTests()
@@ -23,7 +23,20 @@ namespace VelsaVik.Tests
             // two, the default limit, but here the windows run one after another in one process
             ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:8765/")).ConnectionLimit = 100;
             File.Delete(Setup);
-            Assert.True(Helpers.WaitFor(() => { try { new WebClient().DownloadString("http://127.0.0.1:8765/version.txt"); return true; } catch (WebException) { return false; } }, 10000));
+            Assert.True(Helpers.WaitFor(PageAnswers, 10000));
+        }
+
+        private static bool PageAnswers()
+        {
+            try
+            {
+                new WebClient().DownloadString("http://127.0.0.1:8765/version.txt");
+                return true;
+            }
+            catch (WebException)
+            {
+                return false;
+            }
         }
 
         public void Dispose()
@@ -39,6 +52,7 @@ namespace VelsaVik.Tests
             page.Kill();
             page.WaitForExit();
             page = null;
+            Helpers.WaitFor(() => !PageAnswers(), 5000);
         }
 
         // installed: the version of a running toolbox, which Mono cannot read from its process.
