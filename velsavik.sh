@@ -42,7 +42,7 @@ case "$command" in
     cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* out/VelsaVik.Tests/
     cd out/VelsaVik.Tests
     set +e
-    export XDG_CONFIG_HOME=$PWD/config
+    export XDG_CONFIG_HOME=$PWD/config   # the tests' own ApplicationData: the user's stays untouched
     run mono xunit.console.exe VelsaVik.Tests.dll -parallel none -noshadow | tee test.log
     code=${PIPESTATUS[0]}
     sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' test.log |
