@@ -182,12 +182,7 @@ namespace VelsaVik.Tests
             meter = Helpers.StartMeter(4);
             Open(savelog: true);
             Assert.True(Get<Button>("btnSave").Visible);
-            Helpers.Answer(dialog =>
-            {
-                SaveFileDialog save = Get<SaveFileDialog>("saveFileDialog1");
-                Helpers.Get<ComboBox>(save, "fileNameComboBox").Text = log;
-                Helpers.Get<Button>(save, "openSaveButton").PerformClick();
-            });
+            Helpers.Answer(Helpers.Choose(Get<SaveFileDialog>("saveFileDialog1"), log));
             Get<Button>("btnSave").PerformClick();
             Assert.True(Get<Button>("btnSaveStop").Visible);
             Assert.True(Helpers.Pump(() => File.ReadAllLines(log).Length >= 3, 15000));

@@ -79,6 +79,16 @@ namespace VelsaVik.Tests
             timer.Start();
         }
 
+        // a file dialog, answered as a user types the name and presses the button
+        public static Action<Form> Choose(FileDialog dialog, string file)
+        {
+            return window =>
+            {
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            };
+        }
+
         public static string MessageText(Form messageBox)
         {
             return Get<string>(messageBox, "msgbox_text");

@@ -40,19 +40,9 @@ namespace VelsaVik.Tests
 
         private T Get<T>(string name) { return Helpers.Get<T>(form, name); }
 
-        // the file dialog, answered as a user types the name and presses the button
-        private static Action<Form> Choose(FileDialog dialog, string file)
-        {
-            return window =>
-            {
-                Helpers.Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
-                Helpers.Get<Button>(dialog, "openSaveButton").PerformClick();
-            };
-        }
-
         private void LoadReport()
         {
-            Helpers.Answer(Choose(Get<OpenFileDialog>("OpenFileDialog"), Report));
+            Helpers.Answer(Helpers.Choose(Get<OpenFileDialog>("OpenFileDialog"), Report));
             Get<Button>("btnLoad").PerformClick();
         }
 
@@ -103,7 +93,7 @@ namespace VelsaVik.Tests
             string done = null;
             Open();
             LoadReport();
-            Helpers.Answer(Choose(Get<SaveFileDialog>("SaveFileDialog"), xlsx), box => { done = Helpers.MessageText(box); box.Close(); });
+            Helpers.Answer(Helpers.Choose(Get<SaveFileDialog>("SaveFileDialog"), xlsx), box => { done = Helpers.MessageText(box); box.Close(); });
             Get<Button>("btnExport").PerformClick();
             Assert.Equal("", done);   // the status text "saved" is hidden
             using (ExcelPackage package = new ExcelPackage(new FileInfo(xlsx)))
