@@ -56,6 +56,7 @@ namespace VelsaVik.Tests
             Assert.Equal(new[] { "Dosisrate", "Beenden", "Suche Velsavik..." }, new[] { TextOf("rbDoseRate"), TextOf("btnExit"), TextOf("lblSearch") });
             Assert.True(File.Exists(ConfigFile));
             Assert.False(Get<Button>("btnSave").Visible);
+            Assert.True(Get<Button>("btnHelp").Visible);
             form.Close();
 
             clsConfigData config = clsConfigData.LoadDataFile(ConfigFile);
@@ -173,6 +174,7 @@ namespace VelsaVik.Tests
             Assert.Equal(new[] { "Dosisrate", "Dosis", "Beenden", "Suche Velsavik..." }, new[] { TextOf("rbDoseRate"), TextOf("rbDose"), TextOf("btnExit"), TextOf("lblSearch") });
             Get<ToolStripMenuItem>("englishToolStripMenuItem").PerformClick();
             Assert.Equal(new[] { "Dose rate", "Dose", "Exit", "Searching for Velsavik..." }, new[] { TextOf("rbDoseRate"), TextOf("rbDose"), TextOf("btnExit"), TextOf("lblSearch") });
+            Assert.True(Get<Button>("btnHelp").Visible);
         }
 
         [Fact]
