@@ -30,6 +30,7 @@ namespace VelvaVo
 
         private bool myTerminateThread;
         private Thread myThread;
+        private readonly object mSendLock = new object();
         private bool mINTERNAL_WaitForAnswer;
         private string sINTERNAL_SendBuffer = "";
         private string sINTERNAL_ReceiveBuffer = "";
@@ -124,7 +125,8 @@ namespace VelvaVo
         public void Dispose()
         {
             myTerminateThread = true;
-            Thread.Sleep(50);
+            myThread.Join();
+            ClosePort();
         }
 
         public bool OpenPort()
@@ -222,9 +224,11 @@ namespace VelvaVo
                 UsedCommunicatorLib.AddComLog("SEND: " + tmpCmd);
 
                 mINTERNAL_WaitForAnswer = tmpNeedAnswer;
-                sINTERNAL_SendBuffer = tmpCmd;
-
-                bIsCommunicating = true;
+                lock (mSendLock)
+                {
+                    sINTERNAL_SendBuffer = tmpCmd;
+                    bIsCommunicating = true;
+                }
                 return true;
             }
             catch (Exception)
@@ -308,6 +312,8 @@ namespace VelvaVo
             {
                 if (mSerialPort.IsOpen)
                 {
+                    try
+                    {
                     switch (myCommState)
                     {
                         case eGSCommState.ReadyToSend:
@@ -398,7 +404,11 @@ namespace VelvaVo
                             }
                             else
                             {
-                                bIsCommunicating = false;
+                                // a command that SendCommand hands over meanwhile keeps its flag
+                                lock (mSendLock)
+                                {
+                                    if (sINTERNAL_SendBuffer.Length == 0) bIsCommunicating = false;
+                                }
                             }
                             break;
 
@@ -503,6 +513,13 @@ namespace VelvaVo
                                 mTimeoutCounter = 0;
                             }
                             break;
+                    }
+                    }
+                    catch (Exception)
+                    {
+                        // the port was closed or the device unplugged: reported as a timeout
+                        bIsTimeout = true;
+                        myCommState = eGSCommState.LockBetweenCommands;
                     }
 
                     i++;

@@ -154,6 +154,14 @@ namespace VelsaVik.Tests
             Assert.True(Helpers.WaitFor(() => channel.IsTimeout, 3000));
             Assert.False(channel.IsResult);
             Assert.Empty(channel.GetResultTextArray());
+
+            // the meter is unplugged while the channel waits for its answer: a timeout, the process goes on
+            Assert.True(Helpers.WaitFor(() => !channel.IsCommunicating, 3000));
+            channel.TimeoutMax = 120;
+            Assert.True(channel.SendCommand("S", true));
+            Assert.Equal("S", FarReads(1));
+            Helpers.Stop(pair);
+            Assert.True(Helpers.WaitFor(() => channel.IsTimeout, 3000));
         }
     }
 
