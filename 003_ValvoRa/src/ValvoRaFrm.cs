@@ -775,12 +775,14 @@ namespace ValvoRa
                 myGSCommLib_CommunicatorChannel = myGSCommLib.CreateCommunicatorChannel(myScanResult.CommPortName);
                 if (myGSCommLib_CommunicatorChannel == null)
                 {
+                    CloseCommunicatorChannel();
                     return;
                 }
 
                 myGSCommLib_CommunicatorChannel.OpenPort();
                 if (!myGSCommLib_CommunicatorChannel.IsOpen)
                 {
+                    CloseCommunicatorChannel();
                     return;
                 }
 
@@ -913,7 +915,7 @@ namespace ValvoRa
 
                         lblOptions.Visible           = false;
                         lblOptionsValue.Visible      = false;
-                        if (sParse2.Length < 5)
+                        if (sParse2.Length < 6)
                         {
                             PageChanged(9);
                             CloseCommunicatorChannel();

@@ -271,7 +271,7 @@ namespace ValvoRa
                 bool AddAsIntervalEnd = false;
 
 
-                if (LinesInDataString.Length > 2)
+                if (LinesInDataString.Length > 1)
                 {
                 Row.Split(LinesInDataString[0]);
 
@@ -553,6 +553,7 @@ namespace ValvoRa
                 if ((iSelectedChartStart < 0) || (iSelectedChartEnd < 0))
                 {
                     chartGraph.Series.Clear();
+                    bAxisTitlesDefined = false;
                     return;
                 }
 
@@ -764,6 +765,7 @@ namespace ValvoRa
 
             SetupFormObject.ShowDialog();
             bool bRes = SetupFormObject.bFormResult;
+            SetupFormObject.Dispose();
 
             if (bRes)
             {

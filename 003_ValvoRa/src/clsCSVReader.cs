@@ -112,7 +112,7 @@ namespace ValvoRa
                 {
                     return false;
                 }
-                if ((getCol < 0) || (getCol >= m_iCols))
+                if (getCol < 0)
                 {
                     return false;
                 }
@@ -133,6 +133,11 @@ namespace ValvoRa
                     {
                         m_iCols = m_CurrentLine.Length;
                     }
+                }
+                // checked once the row is split, since a longer row widens the cols
+                if (getCol >= m_iCols)
+                {
+                    return false;
                 }
                 if (getCol >= m_CurrentLine.Length)
                 {

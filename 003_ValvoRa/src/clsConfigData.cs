@@ -16,9 +16,12 @@ namespace ValvoRa
             {
                 // try to load data from existing file
                 XmlSerializer reader = new XmlSerializer(typeof(clsConfigData));
-                System.IO.FileStream fs = new System.IO.FileStream(sFileName, System.IO.FileMode.Open);
-                clsConfigData UC = (clsConfigData)reader.Deserialize(fs);
+                clsConfigData UC;
+                using (System.IO.FileStream fs = new System.IO.FileStream(sFileName, System.IO.FileMode.Open))
+                {
+                UC = (clsConfigData)reader.Deserialize(fs);
                 fs.Close();
+                }
                 // Check version
                 if (UC != null && UC.VersionNr != CurrentVersion)
                 {
@@ -38,9 +41,11 @@ namespace ValvoRa
             try
             {
                 XmlSerializer writer = new XmlSerializer(typeof(clsConfigData));
-                System.IO.StreamWriter file = new System.IO.StreamWriter(sFileName);
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(sFileName))
+                {
                 writer.Serialize(file, this);
                 file.Close();
+                }
                 return true;
             }
             catch (Exception Ex)

@@ -33,9 +33,11 @@ namespace ValvoRa
             {
                 beforeSave();
                 XmlSerializer writer = new XmlSerializer(typeof(clsConfigDataGraph));
-                System.IO.StreamWriter file = new System.IO.StreamWriter(sFileName);
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(sFileName))
+                {
                 writer.Serialize(file, this);
                 file.Close();
+                }
                 return true;
             }
             catch (Exception Ex)

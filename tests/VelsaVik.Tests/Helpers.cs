@@ -56,8 +56,9 @@ namespace VelsaVik.Tests
 
         // answers the modal windows that open from now on, one handler each in turn, as a user
         // does; a handler runs from the message queue, so the window it opens is answered too. A
-        // window is answered once it has stayed open for a tick, when its modal loop runs.
-        public static void Answer(params Action<Form>[] handlers)
+        // window is answered once it has stayed open for a tick, when its modal loop runs. Disposing
+        // the timer it returns stops the answering.
+        public static System.Windows.Forms.Timer Answer(params Action<Form>[] handlers)
         {
             HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             int next = 0;
@@ -77,6 +78,7 @@ namespace VelsaVik.Tests
                 dialog.BeginInvoke(handler, dialog);
             };
             timer.Start();
+            return timer;
         }
 
         // a file dialog, answered as a user types the name and presses the button

@@ -66,8 +66,24 @@ namespace VelsaVik.Tests
         [Fact]
         public void ReadsTheMeterUpToTheHiddenCommands()
         {
+            // a meter whose port does not open: its channel goes, Reload is offered
+            Directory.CreateDirectory(Helpers.ById);
+            string link = Helpers.ById + "/usb-VelsaVik_T4_000001-if00-port0";
+            Helpers.Start("ln", "-sf /dev/null " + link).WaitForExit();
+            try
+            {
+                Open();
+                Assert.True(Helpers.Pump(() => Get<Button>("btnReload").Visible, 5000));
+                Assert.Null(Get<VelvaVoChannel>("myGSCommLib_CommunicatorChannel"));
+                Assert.Equal(Cursors.Default, form.Cursor);
+            }
+            finally
+            {
+                File.Delete(link);
+            }
+
             meter = Helpers.StartMeter(4);
-            Open();
+            Get<Button>("btnReload").PerformClick();
             Assert.True(Helpers.Pump(() => Get<int>("iMoveToState") == 103, 10000));
             VelvaVoChannel channel = Get<VelvaVoChannel>("myGSCommLib_CommunicatorChannel");
             Assert.True(channel.IsOpen);
@@ -252,6 +268,15 @@ namespace VelsaVik.Tests
             Assert.Equal("0..19", press("btnMoveEndLeft"));
             Helpers.Call(graph, "RefreshGradeMouseEvent", Helpers.Get<Panel>(graph, "panel1").Width - 4);
             Assert.Equal("20..39", Helpers.Get<int>(graph, "iSelectedChartStart") + ".." + Helpers.Get<int>(graph, "iSelectedChartEnd"));
+
+            // a report without rows and a click on the bar, then rows again: the chart draws them
+            string error = null;
+            Assert.True(graph.ParseCSV(""));
+            Helpers.Call(graph, "RefreshGradeMouseEvent", 0);
+            using (Helpers.Answer(box => { error = Helpers.MessageText(box); box.Close(); }))
+                Assert.True(graph.ParseCSV(csv));
+            Assert.Null(error);
+            Assert.Equal(40, Helpers.Get<Chart>(graph, "chartGraph").Series[0].Points.Count);
             graph.Close();
         }
 
