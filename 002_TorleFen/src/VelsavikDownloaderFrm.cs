@@ -181,11 +181,13 @@ namespace TorleFen
             try
             {
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                WebClient objWebClient = new WebClient();
-                System.IO.Stream objStream = objWebClient.OpenRead(DLInfoTxt);
-                System.IO.StreamReader objOdpowiedz = new System.IO.StreamReader(objStream);
+                using (WebClient objWebClient = new WebClient())
+                using (System.IO.Stream objStream = objWebClient.OpenRead(DLInfoTxt))
+                using (System.IO.StreamReader objOdpowiedz = new System.IO.StreamReader(objStream))
+                {
                 string sFileVersion = objOdpowiedz.ReadToEnd();
                 return sFileVersion;
+                }
             }
             catch (Exception)
             {

@@ -19,9 +19,6 @@ namespace VelsaVik.Tests
 
         public TorleFenTests()
         {
-            // each window leaves the version's response open (one connection); a single run needs
-            // two, the default limit, but here the windows run one after another in one process
-            ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:8765/")).ConnectionLimit = 100;
             File.Delete(Setup);
             Assert.True(Helpers.WaitFor(PageAnswers, 10000));
         }
