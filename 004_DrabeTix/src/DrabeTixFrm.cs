@@ -448,9 +448,11 @@ namespace DrabeTix
                             }
                             else
                             {
-                                // A failed open leaves the channel object assigned. The next tick,
-                                // still not running, creates a new one.
+                                // A failed open disposes the channel. The next tick, still not
+                                // running, creates a new one.
                                 bCOM_IsRunning = false;
+                                myCommChannel.Dispose();
+                                myCommChannel = null;
                             }
                         }
                     }

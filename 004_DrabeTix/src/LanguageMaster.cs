@@ -134,7 +134,7 @@ namespace DrabeTix
                     tmpReader.GetCell(1, 2, out tmpFlag);
                     if (!string.IsNullOrEmpty(tmpName) && !string.IsNullOrEmpty(tmpFlag))
                     {
-                        AddLanguage(tmpName, tmpFlag);
+                        AddLanguage(tmpName, tmpFlag, 0);
                     }
                 }
 
@@ -143,7 +143,7 @@ namespace DrabeTix
                     tmpReader.GetCell(1, 3, out tmpFlag);
                     if (!string.IsNullOrEmpty(tmpName) && !string.IsNullOrEmpty(tmpFlag))
                     {
-                        AddLanguage(tmpName, tmpFlag);
+                        AddLanguage(tmpName, tmpFlag, 1);
                     }
                 }
 
@@ -152,7 +152,7 @@ namespace DrabeTix
                     tmpReader.GetCell(1, 4, out tmpFlag);
                     if (!string.IsNullOrEmpty(tmpName) && !string.IsNullOrEmpty(tmpFlag))
                     {
-                        AddLanguage(tmpName, tmpFlag);
+                        AddLanguage(tmpName, tmpFlag, 2);
                     }
                 }
 
@@ -162,7 +162,7 @@ namespace DrabeTix
                     tmpReader.GetCell(1, 5, out tmpFlag);
                     if (!string.IsNullOrEmpty(tmpName) && !string.IsNullOrEmpty(tmpFlag))
                     {
-                        AddLanguage(tmpName, tmpFlag);
+                        AddLanguage(tmpName, tmpFlag, 3);
                     }
                 }
 
@@ -208,11 +208,12 @@ namespace DrabeTix
         }
 
 
-        private void AddLanguage(string tmpName, string tmpFlag)
+        // tmpIndex: the language's text column, counted from the first
+        private void AddLanguage(string tmpName, string tmpFlag, int tmpIndex)
         {
             clsLanguageMasterLanguage tmpLang = null;
             tmpLang = new clsLanguageMasterLanguage();
-            tmpLang.Index = Languages.Count;
+            tmpLang.Index = tmpIndex;
             tmpLang.Name = tmpName;
             tmpLang.Flag = tmpFlag;
             tmpLang.FlagImage = LoadImage(tmpFlag);
@@ -280,6 +281,11 @@ namespace DrabeTix
                 return tmpResult;
             }
 
+            // a language's text column, which differs from its place when a column before it is empty
+            if (tmpLanguage >= 0 && tmpLanguage < Languages.Count)
+            {
+                tmpLanguage = ((clsLanguageMasterLanguage)Languages[tmpLanguage]).Index;
+            }
             tmpResult = tmpGroup.GetText(tmpLanguage, tmpKey);
            
             return tmpResult;
@@ -594,7 +600,7 @@ namespace DrabeTix
                 }
 
 
-                if (getCol < 0 || getCol >= mCols)
+                if (getCol < 0)
                 {
                     return false;
                 }
@@ -615,6 +621,12 @@ namespace DrabeTix
                     {
                         mCols = RowTextArray.Length;
                     }
+                }
+
+                // checked once the row is split, since a longer row widens the columns
+                if (getCol >= mCols)
+                {
+                    return false;
                 }
 
                 if (getCol >= RowTextArray.Length)

@@ -75,9 +75,11 @@ namespace DrabeTix
 			{
                 ConvertColors2Strings();
 				System.Xml.Serialization.XmlSerializer	ds = new System.Xml.Serialization.XmlSerializer(typeof(clsConfigData));
-				System.IO.StreamWriter				sw = new System.IO.StreamWriter(sFileName);
+				using (System.IO.StreamWriter		sw = new System.IO.StreamWriter(sFileName))
+				{
 				ds.Serialize(sw, this);
 				sw.Close(); 
+				}
 
 				return true;
 			}
