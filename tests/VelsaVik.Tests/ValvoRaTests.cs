@@ -15,7 +15,7 @@ namespace VelsaVik.Tests
 {
     public class ValvoRaTests : IDisposable
     {
-        private static readonly string Report = Path.Combine(Helpers.RepoRoot, "003_ValvoRa/example/report.txt");
+        private static readonly string Report = Path.Combine(Helpers.RepoRoot, "ValvoRa/example/report.txt");
         private static readonly string GraphConfig = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GammaScreenGrade", "Config.cfg_Gamma_Grde.xml");
         private ValvoRaFrm form;
         private Process meter;
