@@ -903,7 +903,7 @@ namespace DrabeTix
             if (IsSaveingEnabled) { SaveValueToFile(dValue, sEinheit); }
             sText = dValue.ToString("0.000");
             int nFarbe = 0;
-            double dValueIn_mSv = 0;
+            double dValueIn_uSv = 0;
             double nSchwelle1 = 0;
             double nSchwelle2 = 0;
             // Doserate thresholds are compared as stored. Dose thresholds are multiplied by 1000,
@@ -918,43 +918,43 @@ namespace DrabeTix
                 nSchwelle1 = ConfigData.DoseL1 * 1000; // mSv -> uSv
                 nSchwelle2 = ConfigData.DoseL2 * 1000; // mSv -> uSv
             }
-            // Despite its name, dValueIn_mSv holds the reading in µSv. For example, 0,250 mSv/h
-            // gives dValue 0.25, unit code 2 and 250; 5 mrem gives 50; 300 urem gives 3.
+            // dValueIn_uSv holds the reading in µSv. For example, 0,250 mSv/h gives dValue 0.25,
+            // unit code 2 and 250; 5 mrem gives 50; 300 urem gives 3.
             switch (nOrgEinheit)
             {
                 case 1: // uSV
-                    dValueIn_mSv = dValue;
+                    dValueIn_uSv = dValue;
                     if (!bShowDose) { sText += " µSv/h"; } else { sText += " µSv"; }
                     break;
                 case 2: // mSv
-                    dValueIn_mSv = dValue * 1000;
+                    dValueIn_uSv = dValue * 1000;
                     if (!bShowDose) { sText += " mSv/h"; } else { sText += " mSv"; }
                     break;
                 case 3: // Sv
-                    dValueIn_mSv = dValue * 1000000;
+                    dValueIn_uSv = dValue * 1000000;
                     if (!bShowDose) { sText += " Sv/h"; } else { sText += " Sv"; }
                     break;
                 case 4: // urem
-                    dValueIn_mSv = dValue / 100;
+                    dValueIn_uSv = dValue / 100;
                     if (!bShowDose) { sText += " µrem/h"; } else { sText += " µrem"; }
                     break;
                 case 5: // mrem
-                    dValueIn_mSv = dValue * 10;
+                    dValueIn_uSv = dValue * 10;
                     if (!bShowDose) { sText += " mrem/h"; } else { sText += " mrem"; }
                     break;
                 case 6: // rem
-                    dValueIn_mSv = dValue * 10000;
+                    dValueIn_uSv = dValue * 10000;
                     if (!bShowDose) { sText += " rem/h"; } else { sText += " rem"; }
                     break;
             }
             // Level 1 is below L1, level 2 runs from L1 up to just below L2, and level 3 is L2 or
             // above. With thresholds 1 and 10, a value of 250 gives level 3 and a value of exactly
             // 1 gives level 2.
-            if ((dValueIn_mSv < nSchwelle1))
+            if ((dValueIn_uSv < nSchwelle1))
             {
                 nFarbe = 1;
             }
-            else if ((dValueIn_mSv < nSchwelle2))
+            else if ((dValueIn_uSv < nSchwelle2))
             {
                 nFarbe = 2;
             }
@@ -971,7 +971,7 @@ namespace DrabeTix
             {
                 // The bar height is dValue in the device's own unit. The normalised value is
                 // stored alongside it.
-                AddChartData(dValue, dValueIn_mSv, nFarbe);
+                AddChartData(dValue, dValueIn_uSv, nFarbe);
                 DrawChart();
             }
         }

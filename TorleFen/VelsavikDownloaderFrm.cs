@@ -183,9 +183,9 @@ namespace TorleFen
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 using (WebClient objWebClient = new WebClient())
                 using (System.IO.Stream objStream = objWebClient.OpenRead(DLInfoTxt))
-                using (System.IO.StreamReader objOdpowiedz = new System.IO.StreamReader(objStream))
+                using (System.IO.StreamReader objReader = new System.IO.StreamReader(objStream))
                 {
-                string sFileVersion = objOdpowiedz.ReadToEnd();
+                string sFileVersion = objReader.ReadToEnd();
                 return sFileVersion;
                 }
             }

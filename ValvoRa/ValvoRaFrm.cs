@@ -116,8 +116,8 @@ namespace ValvoRa
 
         #endregion
 
-        #region LoadValvoRaMsgFrm_Load
-        private void ValvoRaMsgFrm_Load(object sender, System.EventArgs e)
+        #region ValvoRaFrm_Load
+        private void ValvoRaFrm_Load(object sender, System.EventArgs e)
         {
             try
             {
@@ -221,22 +221,22 @@ namespace ValvoRa
         }
         #endregion
 
-        #region ValvoRaMsgFrm_Activated
-        private void ValvoRaMsgFrm_Activated(object sender, System.EventArgs e)
+        #region ValvoRaFrm_Activated
+        private void ValvoRaFrm_Activated(object sender, System.EventArgs e)
         {
         }
         #endregion
 
-        #region ValvoRaMsgFrm_FormClosing
+        #region ValvoRaFrm_FormClosing
 
-        private void ValvoRaMsgFrm_FormClosing(object sender, FormClosingEventArgs e)
+        private void ValvoRaFrm_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
         #endregion
 
-        #region ValvoRaMsgFrm_FormClosed
+        #region ValvoRaFrm_FormClosed
 
-        private void ValvoRaMsgFrm_FormClosed(object sender, FormClosedEventArgs e)
+        private void ValvoRaFrm_FormClosed(object sender, FormClosedEventArgs e)
         {
             timer1.Enabled            = false;
             CloseCommunicatorChannel();
@@ -330,7 +330,7 @@ namespace ValvoRa
         }
         #endregion
 
-        void LblValue_Click(object sender, EventArgs e)
+        void mnuManual_Click(object sender, EventArgs e)
         {
             try
             {
@@ -423,7 +423,7 @@ namespace ValvoRa
         #endregion
 
         #region btnExport_Click
-        private void Btn_ExportToCSV(object sender, System.EventArgs e)
+        private void btnExport_Click(object sender, System.EventArgs e)
         {
             SaveFileDialog.CheckPathExists = true;
             SaveFileDialog.Filter          = Text_SaveFileDialog_Filter;
@@ -1547,9 +1547,9 @@ namespace ValvoRa
             PageChanged(iPrevState);
 
             sManualFile  = LanguageMaster.GetText(0, ResourceStrings.GetString(8643));
-            sManualFile  = InitLanguage_GammaV(sManualFile);
+            sManualFile  = CompleteFilePath(sManualFile);
             sManualFile2 = LanguageMaster.GetText(0, ResourceStrings.GetString(8501));
-            sManualFile2 = InitLanguage_GammaV(sManualFile2);
+            sManualFile2 = CompleteFilePath(sManualFile2);
             if (string.IsNullOrEmpty(sManualFile))
             {
                 mnuManual.Visible = false;
@@ -1577,9 +1577,9 @@ namespace ValvoRa
         }
         #endregion
 
-        #region InitLanguage_GammaV
+        #region CompleteFilePath
         // Returns the full path of a file in the program folder or "" if it does not exist.
-        private string InitLanguage_GammaV(string name)
+        private string CompleteFilePath(string name)
         {
             try
             {
@@ -2130,7 +2130,7 @@ namespace ValvoRa
             btnExport.TabIndex = 1;
             btnExport.Text = ResourceStrings.GetString(9082);
             btnExport.UseVisualStyleBackColor = true;
-            btnExport.Click += new EventHandler(Btn_ExportToCSV);
+            btnExport.Click += new EventHandler(btnExport_Click);
             //
             // timer1
             //
@@ -2418,7 +2418,7 @@ namespace ValvoRa
             mnuManual.Name = ResourceStrings.GetString(15483);
             mnuManual.Size = new Size(80, 20);
             mnuManual.Text = ResourceStrings.GetString(15454);
-            mnuManual.Click += new EventHandler(LblValue_Click);
+            mnuManual.Click += new EventHandler(mnuManual_Click);
             //
             // ValvoRaFrm
             //
@@ -2442,10 +2442,10 @@ namespace ValvoRa
             MaximizeBox = false;
             this.Name = ResourceStrings.GetString(15434);
             this.Text = ResourceStrings.GetString(16311);
-            Activated += new EventHandler(ValvoRaMsgFrm_Activated);
-            FormClosing += new FormClosingEventHandler(ValvoRaMsgFrm_FormClosing);
-            FormClosed += new FormClosedEventHandler(ValvoRaMsgFrm_FormClosed);
-            Load += new EventHandler(ValvoRaMsgFrm_Load);
+            Activated += new EventHandler(ValvoRaFrm_Activated);
+            FormClosing += new FormClosingEventHandler(ValvoRaFrm_FormClosing);
+            FormClosed += new FormClosedEventHandler(ValvoRaFrm_FormClosed);
+            Load += new EventHandler(ValvoRaFrm_Load);
             grpCommunication.ResumeLayout(false);
             grpCommunication.PerformLayout();
             grpMemoryUsage.ResumeLayout(false);

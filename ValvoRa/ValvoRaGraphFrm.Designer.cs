@@ -295,9 +295,9 @@ namespace ValvoRa
             this.MinimumSize = new System.Drawing.Size(800, 600);
             this.Name = "ValvoRaGraphFrm";
             this.Text = ResourceStrings.GetString(14623);
-            this.Activated += new System.EventHandler(this.GammapcGradeReportFrm_Activated);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GammapcGradeReportFrm_FormClosing);
-            this.Load += new System.EventHandler(this.GammapcGradeReportFrm_Load);
+            this.Activated += new System.EventHandler(this.ValvoRaGraphFrm_Activated);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ValvoRaGraphFrm_FormClosing);
+            this.Load += new System.EventHandler(this.ValvoRaGraphFrm_Load);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();

@@ -40,15 +40,15 @@ namespace ValvoRa
         }
 
 
-        private void GammapcGradeReportFrm_Load(object sender, EventArgs e)
+        private void ValvoRaGraphFrm_Load(object sender, EventArgs e)
         {
         }
 
-        private void GammapcGradeReportFrm_FormClosing(object sender, FormClosingEventArgs e)
+        private void ValvoRaGraphFrm_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
 
-        private void GammapcGradeReportFrm_Activated(object sender, EventArgs e)
+        private void ValvoRaGraphFrm_Activated(object sender, EventArgs e)
         {
             if (bFirstActivationDone)
                 return;
@@ -368,14 +368,14 @@ namespace ValvoRa
 
             try
             {
-                string strHeaderData = ("Start");
-                string strHeaderLoaction = ("End");
-                string strHeaderPulses = ("DoseRate");
+                string strHeaderStart = ("Start");
+                string strHeaderEnd = ("End");
+                string strHeaderDoseRate = ("DoseRate");
                 if (UsedLanguageMaster != null)
                 {
-                    strHeaderData = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_A");
-                    strHeaderLoaction = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_B");
-                    strHeaderPulses = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_C");
+                    strHeaderStart = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_A");
+                    strHeaderEnd = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_B");
+                    strHeaderDoseRate = UsedLanguageMaster.GetText(30, "TXT_GRADE_COL_C");
                 }
 
                 GridTableObject.Columns.Clear();
@@ -387,9 +387,9 @@ namespace ValvoRa
                 GridTableObject.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 
                 GridTableObject.ColumnCount = 3;
-                GridTableObject.Columns[0].Name = strHeaderData;
-                GridTableObject.Columns[1].Name = strHeaderLoaction;
-                GridTableObject.Columns[2].Name = strHeaderPulses;
+                GridTableObject.Columns[0].Name = strHeaderStart;
+                GridTableObject.Columns[1].Name = strHeaderEnd;
+                GridTableObject.Columns[2].Name = strHeaderDoseRate;
 
 
                 GridTableObject.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -687,18 +687,18 @@ namespace ValvoRa
             if (GridTableObject.SelectedRows.Count <= 0)
                 return;
 
-            int iU1 = GridTableObject.SelectedRows[0].Index;
-            int iU2 = GridTableObject.SelectedRows[GridTableObject.SelectedRows.Count - 1].Index;
+            int iFirstSelected = GridTableObject.SelectedRows[0].Index;
+            int iLastSelected = GridTableObject.SelectedRows[GridTableObject.SelectedRows.Count - 1].Index;
 
-            if (iU2 < iU1)
+            if (iLastSelected < iFirstSelected)
             {
-                iSelectedChartStart = iU2;
-                iSelectedChartEnd = iU1;
+                iSelectedChartStart = iLastSelected;
+                iSelectedChartEnd = iFirstSelected;
             }
             else
             {
-                iSelectedChartStart = iU1;
-                iSelectedChartEnd = iU2;
+                iSelectedChartStart = iFirstSelected;
+                iSelectedChartEnd = iLastSelected;
             }
 
             RefreshReportGrid();
@@ -769,7 +769,7 @@ namespace ValvoRa
 
             if (bRes)
             {
-                SaveDirectoryToInifile();
+                SaveConfigFile();
             }
             RefreshreportChart();
 
@@ -800,7 +800,7 @@ namespace ValvoRa
                         if (ConfigDataGraph == null)
                         {
                             ConfigDataGraph = new clsConfigDataGraph();
-                            SaveDirectoryToInifile();
+                            SaveConfigFile();
                             return false;
                         }
                         else
@@ -809,7 +809,7 @@ namespace ValvoRa
 
 
                     ConfigDataGraph = new clsConfigDataGraph();
-                    SaveDirectoryToInifile();
+                    SaveConfigFile();
 
                     return true;
                 }
@@ -820,7 +820,7 @@ namespace ValvoRa
             }
         }
 
-        private bool SaveDirectoryToInifile()
+        private bool SaveConfigFile()
         {
             try
             {

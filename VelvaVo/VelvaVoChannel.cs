@@ -250,13 +250,13 @@ namespace VelvaVo
             {
                 if (sINTERNAL_ReceiveBuffer.Length > 0)
                 {
-                    char[] chason = { (char)13, (char)0x0A };
+                    char[] tmpLineBreaks = { (char)13, (char)0x0A };
                     int i;
                     int aCounter = 0;
                     int aCounter2 = 0;
                     int aRealSize = 0;
 
-                    string[] tmp = sINTERNAL_ReceiveBuffer.Split(chason);
+                    string[] tmp = sINTERNAL_ReceiveBuffer.Split(tmpLineBreaks);
 
                     for (i = 0; i < tmp.Length; i++)
                     {
