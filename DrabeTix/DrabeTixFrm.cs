@@ -293,8 +293,7 @@ namespace DrabeTix
                 {
                     // The file opens through the shell's associated viewer. Any failure is
                     // swallowed silently.
-                    System.Diagnostics.Process pdfFileP = new System.Diagnostics.Process();
-                    pdfFileP = System.Diagnostics.Process.Start(ManualPdfFile);
+                    System.Diagnostics.Process.Start(ManualPdfFile);
                 }
             }
             catch (Exception ex)
@@ -764,10 +763,9 @@ namespace DrabeTix
                 // "de-CH"	- System.Globalization.CultureInfo	
                 // "de-LI"	- System.Globalization.CultureInfo	
                 // "de-LU"	- System.Globalization.CultureInfo	
-                System.Globalization.CultureInfo mycult = System.Globalization.CultureInfo.CurrentUICulture;
                 // The name is compared in lower case. For example, de-CH selects German, while
                 // de-BE or fr-FR falls through to English.
-                switch (mycult.Name.ToLower())
+                switch (System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower())
                 {
                     case "de":
                     case "de-de":
@@ -1173,8 +1171,7 @@ namespace DrabeTix
                     return true;
                 }
                 // Neue Datei
-                string sHeader = "date;time;value;unit\r\n";
-                System.IO.File.WriteAllText(SaveFile, sHeader);
+                System.IO.File.WriteAllText(SaveFile, "date;time;value;unit\r\n");
                 return true;
             }
             catch

@@ -211,8 +211,7 @@ namespace DrabeTix
         // tmpIndex: the language's text column, counted from the first
         private void AddLanguage(string tmpName, string tmpFlag, int tmpIndex)
         {
-            clsLanguageMasterLanguage tmpLang = null;
-            tmpLang = new clsLanguageMasterLanguage();
+            clsLanguageMasterLanguage tmpLang = new clsLanguageMasterLanguage();
             tmpLang.Index = tmpIndex;
             tmpLang.Name = tmpName;
             tmpLang.Flag = tmpFlag;
@@ -265,20 +264,17 @@ namespace DrabeTix
 
         public string GetText(int tmpGroupNumber, string tmpKey)
         {
-            string tmpResult = GetText(mCurrentLanguage, tmpGroupNumber, tmpKey);
-            return tmpResult;
+            return GetText(mCurrentLanguage, tmpGroupNumber, tmpKey);
         }
 
         public string GetText(int tmpLanguage, int tmpGroupNumber, string tmpKey)
         {
                 
 
-            string tmpResult = "";
             clsLanguageMasterGroup tmpGroup = GetGroupById(tmpGroupNumber, false);
             if (tmpGroup == null)
             {
-                tmpResult = "#" + tmpGroupNumber.ToString() + "-" + tmpKey + "#";
-                return tmpResult;
+                return "#" + tmpGroupNumber.ToString() + "-" + tmpKey + "#";
             }
 
             // a language's text column, which differs from its place when a column before it is empty
@@ -286,9 +282,7 @@ namespace DrabeTix
             {
                 tmpLanguage = ((clsLanguageMasterLanguage)Languages[tmpLanguage]).Index;
             }
-            tmpResult = tmpGroup.GetText(tmpLanguage, tmpKey);
-           
-            return tmpResult;
+            return tmpGroup.GetText(tmpLanguage, tmpKey);
         }
 
         public string GetLanguageName(int Index)

@@ -185,8 +185,7 @@ namespace TorleFen
                 using (System.IO.Stream objStream = objWebClient.OpenRead(DLInfoTxt))
                 using (System.IO.StreamReader objReader = new System.IO.StreamReader(objStream))
                 {
-                string sFileVersion = objReader.ReadToEnd();
-                return sFileVersion;
+                    return objReader.ReadToEnd();
                 }
             }
             catch (Exception)
@@ -203,12 +202,9 @@ namespace TorleFen
                 if (bLanguageIsEnglish) sDLFile = DLFileEN;
                 else sDLFile = DLFileDE;
 
-                string sTargetFile = DL_Target_Path;
-
-
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 WebClient objWebClient = new WebClient();
-                objWebClient.DownloadFile(sDLFile, sTargetFile);
+                objWebClient.DownloadFile(sDLFile, DL_Target_Path);
                 return true;
             }
             catch (Exception)
@@ -268,8 +264,7 @@ namespace TorleFen
             try
             {
                 bLanguageIsEnglish = true; // default
-                CultureInfo ci = CultureInfo.CurrentUICulture;
-                switch (ci.Name.ToLower())
+                switch (CultureInfo.CurrentUICulture.Name.ToLower())
                 {
                     case "de":  // Deutsch (Deutschland, Österreich, Schweiz, Luxemburg & Liechtenstein)
                     case "de-de":

@@ -446,8 +446,7 @@ namespace ValvoRa
 
                 if (lblTime.Text.Equals(ResourceStrings.GetString(10030)))
                 {
-                    DateTime myDateTime = DateTime.Now;
-                    usedDateTime = myDateTime.ToString(ResourceStrings.GetString(10021));
+                    usedDateTime = DateTime.Now.ToString(ResourceStrings.GetString(10021));
                 }
                 else
                 {

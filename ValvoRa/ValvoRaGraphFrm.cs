@@ -531,16 +531,10 @@ namespace ValvoRa
         private double ConvertDateString2OADate(string strDate)
         {
             string strDateFormatString = ResourceStrings.GetString(16055);
-            string strTimestamp = strDate;
 
-            CultureInfo culture = CultureInfo.InvariantCulture;
+            DateTime OutTime = DateTime.ParseExact(strDate, strDateFormatString, CultureInfo.InvariantCulture);
 
-            DateTime OutTime = DateTime.ParseExact(strTimestamp, strDateFormatString, culture);
-
-
-            double dOA_Time = OutTime.ToOADate();
-
-            return dOA_Time;
+            return OutTime.ToOADate();
         }
 
         private void RefreshreportChart()
@@ -780,8 +774,7 @@ namespace ValvoRa
             try
             {
                 {
-                    String localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                    UserDataDirectory = localAppData;
+                    UserDataDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
 
                     if (!UserDataDirectory.EndsWith(@"\"))

@@ -253,7 +253,6 @@ namespace VelvaVo
                     char[] tmpLineBreaks = { (char)13, (char)0x0A };
                     int i;
                     int aCounter = 0;
-                    int aCounter2 = 0;
                     int aRealSize = 0;
 
                     string[] tmp = sINTERNAL_ReceiveBuffer.Split(tmpLineBreaks);

@@ -21,14 +21,12 @@ namespace VelvaVo
             try
             {
                 string tmp = "";
-                string tmp2 = "";
                 string sAlle = "";
                 int i;
                 for (i = 1; i < sArr.Length; i++)
                 {
                     tmp = sArr[i];
-                    tmp2 = tmp.Substring(0, tmp.Length - 2); // cut last 2 chars
-                    sAlle += tmp2;
+                    sAlle += tmp.Substring(0, tmp.Length - 2); // cut last 2 chars
                 }
 
                 return ParseString(sAlle, sStateText);
@@ -187,9 +185,7 @@ namespace VelvaVo
 
         public static string[] SplitBySeparator(string tmpString, char tmpSeparator)
         {
-            char[] tmpSep = { tmpSeparator };
-            string[] antwortValues = tmpString.Split(tmpSep);
-            return antwortValues;
+            return tmpString.Split(tmpSeparator);
         }
 
         public static byte[] ToByteArray(String HexString)
@@ -205,10 +201,7 @@ namespace VelvaVo
         {
             try
             {
-                var iTmp = 0;
-                iTmp = Convert.ToInt32(HexString, 16);
-
-                return iTmp;
+                return Convert.ToInt32(HexString, 16);
             }
             catch
             {
@@ -221,7 +214,6 @@ namespace VelvaVo
             try
             {
                 string sZahl = "";
-                int iZahl = 0;
                 string[] arr;
 
                 arr = SplitBySeparator(stateText, ' ');
@@ -234,8 +226,7 @@ namespace VelvaVo
                 else
                     sZahl = arr[3];
 
-                iZahl = HexToInteger(sZahl);
-                return iZahl;
+                return HexToInteger(sZahl);
             }
             catch
             {
@@ -260,13 +251,11 @@ namespace VelvaVo
 
 
                 int max;
-                int iTmp;
                 long summe1, summe2;
                 double dVar;
                 
 
                 max = 0;
-                iTmp = 0;
                 summe1 = 0;
                 summe2 = 0;
                 dVar = 0;
@@ -281,11 +270,8 @@ namespace VelvaVo
 
                 for (int i = 0; i < max; i++)
                 {
-                    iTmp = (int)val1[i];
-                    summe1 += iTmp;
-                    
-                    iTmp = (int)val2[i];
-                    summe2 += iTmp;
+                    summe1 += (int)val1[i];
+                    summe2 += (int)val2[i];
                 }
                 
                 if (summe1 == summe2)
