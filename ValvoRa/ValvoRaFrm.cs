@@ -1486,9 +1486,9 @@ namespace ValvoRa
             {
                 if (LanguageMaster.Languages.Count == 0) { return; }
 
-                string                   s1          = System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower();
-                if ((s1 == ResourceStrings.GetString(9957)) || (s1 == ResourceStrings.GetString(9952)) || (s1 == ResourceStrings.GetString(9946)) ||
-                    (s1 == ResourceStrings.GetString(9940)) || (s1 == ResourceStrings.GetString(9934)) || (s1 == ResourceStrings.GetString(9928)))
+                string                   sCultureName = System.Globalization.CultureInfo.CurrentUICulture.Name.ToLower();
+                if ((sCultureName == ResourceStrings.GetString(9957)) || (sCultureName == ResourceStrings.GetString(9952)) || (sCultureName == ResourceStrings.GetString(9946)) ||
+                    (sCultureName == ResourceStrings.GetString(9940)) || (sCultureName == ResourceStrings.GetString(9934)) || (sCultureName == ResourceStrings.GetString(9928)))
                 {
                     mnuLanguage.Image = mnuLanguageEng.Image;
                     LanguageMaster.CurrentLanguage = 0;
